@@ -320,7 +320,7 @@ public class Garage : ZallalinComponent
         }
 
         carUnlockPanel.SetUnlockType(GetNowCar().unLockItem, () => { CarUnlockSuccess(); });
-		milaTor.Widget.UITween.SetTweenTarget("TipClaimNow");
+		UITween.SetTweenTarget("TipClaimNow");
 
 		if (!isAtvMode)
 		{

@@ -95,7 +95,7 @@ public class CarItemsView : EnhancedScrollerCellView {
 	}
 
 	private void GoShop(){
-		wSingleton<eeGames.Widget.WidgetManager>.Instance.Push (eeGames.Widget.WidgetName.ShopPanle, true, false, false, false);
+		milaTor.Widget.WidgetManager.Instance.Push (milaTor.Widget.WidgetName.ShopPanle, true, false, false, false);
 	}
 	public void OnClick_Jump(){
 		int item_sloat = this.dataIndex - this.parentEnhancedScroller.centerNumber;

@@ -1,0 +1,10 @@
+namespace milaTor.Widget
+{
+    public enum WidgetName
+    {
+        ShopPanle,
+        StuntPanel,
+        DailyBonus,
+        FirstPurchase
+    }
+}

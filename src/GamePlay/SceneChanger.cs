@@ -1,0 +1,7 @@
+public static class SceneChanger
+{
+    public static int index
+    {
+        get { return Main.Sington().GetNowSceneData().itemSkin; }
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class VehicleController : MonoBehaviour
+{
+    public bool isCanUse = true;
+}
