@@ -47,9 +47,15 @@ public static class Commands
         GameObject found = null;
         foreach (GameObject root in UnityHost.SceneRoots())
             foreach (Transform t in root.GetComponentsInChildren<Transform>(false))
-                if (t.gameObject.activeInHierarchy && (t.name == name || PathOf(t).EndsWith("/" + name)))
+                if (t.gameObject.activeInHierarchy && Visible(t) && (t.name == name || PathOf(t).EndsWith("/" + name)))
                     found = t.gameObject;
         return found;
+    }
+
+    // Objects scaled to nothing are off the screen (InfoWindowsCtrl hides its buttons so).
+    static bool Visible(Transform t)
+    {
+        return t == null || (t.localScale.x != 0 && Visible(t.parent));
     }
 
     static string PathOf(Transform t)
@@ -85,7 +91,7 @@ public static class Commands
 
     static void Show(GameObject go, int depth, TextWriter output)
     {
-        if (!go.activeSelf)
+        if (!go.activeSelf || go.transform.localScale.x == 0)
             return;
         string line = new string(' ', depth * 2) + go.name;
         Text text = go.GetComponent<Text>();

@@ -11,10 +11,6 @@ public class CarParkGameRule : MonoBehaviour
     void Awake()
     {
         instance = this;
-    }
-
-    void Start()
-    {
         NotificationCenter.DefaultCenter.AddObserver(this, "ParkComplete");
         NotificationCenter.DefaultCenter.AddObserver(this, "OutSide");
     }

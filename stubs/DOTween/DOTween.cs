@@ -18,7 +18,7 @@ namespace DG.Tweening
         internal LoopType loopType;
         internal TweenCallback onComplete;
         internal float elapsed;
-        internal float createdAt = Time.time;
+        internal int createdFrame = Time.frameCount;
 
         internal abstract float Duration { get; }
         internal abstract bool TargetGone { get; }
@@ -45,7 +45,11 @@ namespace DG.Tweening
             if (loops > 0 && elapsed + 1e-5f >= d * loops)
             {
                 Goto(loopType == LoopType.Yoyo && loops % 2 == 0 ? 0f : d);
-                if (onComplete != null) onComplete();
+                if (onComplete != null)
+                {
+                    try { onComplete(); }
+                    catch (Exception e) { Debug.LogError(e.ToString()); }
+                }
                 return true;
             }
             if (d <= 0f) return false;
@@ -203,7 +207,7 @@ namespace DG.Tweening
         {
             foreach (Tween t in playing.ToArray())
             {
-                if (t.createdAt == Time.time || !playing.Contains(t)) continue;
+                if (t.createdFrame == Time.frameCount || !playing.Contains(t)) continue;
                 if (t.TargetGone || t.Advance(Time.deltaTime)) playing.Remove(t);
             }
         }

@@ -13,12 +13,8 @@ namespace UnityEngine
         public Transform transform => go.transform;
         public string tag { get => go.tag; set => go.tag = value; }
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>(false);
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
         public void SendMessage(string methodName) => go.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
         public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
@@ -38,7 +34,6 @@ namespace UnityEngine
                 if (this is MonoBehaviour mb) Life.EnabledChanged(mb);
             }
         }
-        public bool isActiveAndEnabled => _enabled && go.activeInHierarchy && !(this is MonoBehaviour mb && !mb.enabledCalled);
     }
 
     public class MonoBehaviour : Behaviour
@@ -49,8 +44,6 @@ namespace UnityEngine
         {
             UnityHost.invokes.Add(new UnityHost.PendingInvoke { target = this, method = methodName, due = Time.time + time });
         }
-        public void CancelInvoke() => UnityHost.invokes.RemoveAll(i => ReferenceEquals(i.target, this));
-        public void CancelInvoke(string methodName) => UnityHost.invokes.RemoveAll(i => ReferenceEquals(i.target, this) && i.method == methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -64,7 +57,7 @@ namespace UnityEngine
             Life.Advance(c);
             return c;
         }
-        public void StopAllCoroutines()
+        internal void StopAllCoroutines()
         {
             foreach (Coroutine c in UnityHost.coroutines)
                 if (ReferenceEquals(c.owner, this)) c.done = true;
@@ -80,12 +73,5 @@ namespace UnityEngine
         internal bool done;
         internal Coroutine waitFor;
         internal int resumeFrame;
-        internal float resumeTime;
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 }

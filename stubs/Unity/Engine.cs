@@ -9,18 +9,16 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time { get; internal set; }
+        internal static double elapsed;
+        public static float time => (float)elapsed;
         public static int frameCount { get; internal set; }
         public static float deltaTime => UnityHost.frameTime;
-        public static float fixedDeltaTime => UnityHost.frameTime;
     }
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow
+        None = 0, Escape = 27,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
     }
 
     public static class Input
@@ -47,7 +45,7 @@ namespace UnityEngine
         public static void LogError(object message) => Console.WriteLine("ERROR: " + message);
     }
 
-    // Kept in <UNITY_PREFS_DIR or ~/.local/share/CarParking>/PlayerPrefs.json, written on every change.
+    // Kept in <UNITY_PREFS_DIR or ~/.local/share/CarParking>/PlayerPrefs.json ({"int":{..},"float":{..},"string":{..}}), written on every change.
     public static class PlayerPrefs
     {
         static Dictionary<string, object> values;
@@ -67,27 +65,26 @@ namespace UnityEngine
         {
             values = new Dictionary<string, object>();
             if (!File.Exists(FilePath)) return;
-            var root = JsonNode.Parse(File.ReadAllText(FilePath)).AsObject();
-            foreach (var kv in root)
-            {
-                JsonValue v = kv.Value.AsValue();
-                if (v.GetValueKind() == JsonValueKind.String) values[kv.Key] = v.GetValue<string>();
-                else if (v.TryGetValue(out int i) && !v.ToJsonString().Contains('.')) values[kv.Key] = i;
-                else values[kv.Key] = (float)v.GetValue<double>();
-            }
+            JsonNode root = JsonNode.Parse(File.ReadAllText(FilePath));
+            foreach (var kv in root["int"].AsObject()) values[kv.Key] = kv.Value.GetValue<int>();
+            foreach (var kv in root["float"].AsObject()) values[kv.Key] = kv.Value.GetValue<float>();
+            foreach (var kv in root["string"].AsObject()) values[kv.Key] = kv.Value.GetValue<string>();
         }
         static Dictionary<string, object> Values { get { if (values == null) Load(); return values; } }
 
         public static void Save()
         {
-            var root = new JsonObject();
+            var ints = new JsonObject(); var floats = new JsonObject(); var strings = new JsonObject();
             foreach (var kv in Values)
-                root[kv.Key] = kv.Value is float f ? JsonValue.Create(FloatText(f)) : kv.Value is int i ? JsonValue.Create(i) : JsonValue.Create((string)kv.Value);
+            {
+                if (kv.Value is int i) ints[kv.Key] = i;
+                else if (kv.Value is float f) floats[kv.Key] = f;
+                else strings[kv.Key] = (string)kv.Value;
+            }
+            var root = new JsonObject { ["int"] = ints, ["float"] = floats, ["string"] = strings };
             Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
             File.WriteAllText(FilePath, root.ToJsonString(new JsonSerializerOptions { WriteIndented = true }));
         }
-        // floats always carry a '.' so they load back as floats
-        static double FloatText(float f) => (double)(decimal)f;
 
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
@@ -154,10 +151,6 @@ namespace UnityEngine
         public Vector4[] tangents { get => (Vector4[])_tangents.Clone(); set => _tangents = (Vector4[])value.Clone(); }
         public int[] triangles { get => (int[])_triangles.Clone(); set => _triangles = (int[])value.Clone(); }
         public int vertexCount => _vertices.Length;
-        public void Clear()
-        {
-            _vertices = new Vector3[0]; _normals = new Vector3[0]; _uv = new Vector2[0]; _tangents = new Vector4[0]; _triangles = new int[0];
-        }
         public void RecalculateBounds() { }
         public void RecalculateNormals()
         {
@@ -182,15 +175,15 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
-        public Material(Material source) { color = source.color; _name = source._name; }
+        internal Material(Material source) { color = source.color; _name = source._name; }
         internal Material() { }
     }
 
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material sharedMaterial;
-        bool instanced;
+        internal Material sharedMaterial;
+        [NonSerialized] bool instanced;
         public Material material
         {
             get
@@ -234,13 +227,11 @@ namespace UnityEngine
         public float startSpeed = 5f, startLifetime = 5f, emissionRate = 10f;
     }
 
-    public enum ForceMode { Force, Impulse, VelocityChange, Acceleration }
-
     public class Rigidbody : Component
     {
         public Vector3 velocity, centerOfMass;
         bool sleeping;
-        public void Sleep() { sleeping = true; velocity = Vector3.zero; }
+        public void Sleep() => sleeping = true;
         public bool IsSleeping() => sleeping;
         public void WakeUp() => sleeping = false;
         public void AddForce(Vector3 force) => sleeping = false;
@@ -249,7 +240,6 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled = true;
         public bool isTrigger;
     }
 

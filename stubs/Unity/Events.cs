@@ -11,23 +11,29 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract class UnityEventBase
     {
-        internal class PersistentCall { public Object target; public string method; }
+        internal class PersistentCall { public Object target; public string method; public object[] argument; }
         internal List<PersistentCall> persistent = new List<PersistentCall>();
 
         internal UnityEventBase CloneFor(Dictionary<Object, Object> map)
         {
             var e = (UnityEventBase)Activator.CreateInstance(GetType(), true);
             foreach (PersistentCall p in persistent)
-                e.persistent.Add(new PersistentCall { target = p.target != null && map.TryGetValue(p.target, out Object m) ? m : p.target, method = p.method });
+                e.persistent.Add(new PersistentCall
+                {
+                    target = p.target != null && map.TryGetValue(p.target, out Object m) ? m : p.target,
+                    method = p.method,
+                    argument = p.argument != null && p.argument[0] is Object a && map.TryGetValue(a, out Object am) ? new object[] { am } : p.argument
+                });
             return e;
         }
 
         // persistent (inspector) calls run first, as in Unity
-        internal void InvokePersistent(object[] arg)
+        internal void InvokePersistent(object[] eventArg)
         {
             foreach (PersistentCall p in persistent.ToArray())
             {
                 if (p.target == null) continue;
+                object[] arg = p.argument ?? eventArg;
                 MethodInfo best = null;
                 for (Type t = p.target.GetType(); t != null && best == null; t = t.BaseType)
                     foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))

@@ -10,7 +10,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfFlag = true, isAsset, dontDestroy;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
@@ -67,13 +66,6 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (Component c in components)
-                if (c is T t) list.Add(t);
-            return list.ToArray();
-        }
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive)
         {
@@ -120,8 +112,8 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool received = false;
-            if (activeInHierarchy)
-            foreach (Component c in components.ToArray())
+            Component[] receivers = activeInHierarchy ? components.ToArray() : new Component[0];   // not sent to inactive objects
+            foreach (Component c in receivers)
             {
                 if (!(c is MonoBehaviour mb) || mb.destroyed) continue;
                 MethodInfo m = Life.FindMessage(c.GetType(), methodName, value);

@@ -76,7 +76,6 @@ namespace UnityEngine
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
 
     // What Unity's serializer copies: used by Instantiate and by component creation.
@@ -103,15 +102,15 @@ namespace UnityEngine
             foreach (FieldInfo f in AllFields(t, null))
             {
                 bool own = IsOwn(f.DeclaringType);
-                if (f.IsLiteral || f.IsInitOnly && !own) continue;
-                if (own || (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && CanSerialize(f.FieldType, true))
+                if (f.IsLiteral || f.IsNotSerialized || f.IsInitOnly && !own) continue;
+                if (own || (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && CanSerialize(f.FieldType, true))
                     list.Add(f);
             }
             return userFieldCache[t] = list.ToArray();
         }
 
         static bool IsListType(Type t) => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
-        static bool IsSerializableClass(Type t) => (t.Attributes & TypeAttributes.Serializable) != 0 && !t.IsAbstract && !t.IsGenericType && !typeof(Object).IsAssignableFrom(t) && !t.IsPrimitive && !t.IsEnum && t != typeof(string) && !typeof(Delegate).IsAssignableFrom(t);
+        static bool IsSerializableClass(Type t) => (t.Attributes & TypeAttributes.Serializable) != 0 && !(t.Namespace ?? "").StartsWith("System") && !t.IsAbstract && !t.IsGenericType && !typeof(Object).IsAssignableFrom(t) && !t.IsPrimitive && !t.IsEnum && t != typeof(string) && !typeof(Delegate).IsAssignableFrom(t);
 
         static bool CanSerialize(Type t, bool allowCollection)
         {
@@ -212,7 +211,6 @@ namespace UnityEngine
         {
             var go = new GameObject(src._name);
             go.tag = src.tag;
-            go.layer = src.layer;
             go.activeSelfFlag = src.activeSelfFlag;
             map[src] = go;
             Transform st = src.transform, t = go.transform;

@@ -47,6 +47,8 @@ namespace UnityEngine
         }
 
         public static void Wire(UnityEventBase ev, Object target, string method) => ev.persistent.Add(new UnityEventBase.PersistentCall { target = target, method = method });
+        // a persistent call with a fixed argument set in the inspector (int, float, string, bool or Object)
+        public static void Wire(UnityEventBase ev, Object target, string method, object argument) => ev.persistent.Add(new UnityEventBase.PersistentCall { target = target, method = method, argument = new[] { argument } });
         public static void PressKey(KeyCode key) => keysNext.Add(key);
 
         public static List<GameObject> SceneRoots()
@@ -78,14 +80,13 @@ namespace UnityEngine
         {
             inFrame = true;
             Time.frameCount++;
-            Time.time += frameTime;
+            Time.elapsed += frameTime;
             keysNow = keysNext;
             keysNext = new HashSet<KeyCode>();
 
             Life.RunStarts();
             Life.RunAll("FixedUpdate");
             Life.RunAll("Update");
-            Life.RunAll("LateUpdate");
 
             var due = invokes.FindAll(i => i.due <= Time.time + 1e-5f);
             due.Sort((a, b) => a.due.CompareTo(b.due));
@@ -101,7 +102,7 @@ namespace UnityEngine
             {
                 if (c.done) continue;
                 if (c.owner.destroyed || !c.owner.go.activeInHierarchy) { c.done = true; continue; }
-                if (c.waitFor != null && !c.waitFor.done || Time.frameCount < c.resumeFrame || Time.time + 1e-5f < c.resumeTime) continue;
+                if (c.waitFor != null && !c.waitFor.done || Time.frameCount < c.resumeFrame) continue;
                 Life.Advance(c);
             }
             coroutines.RemoveAll(c => c.done);
@@ -148,7 +149,7 @@ namespace UnityEngine
             keysNow.Clear();
             pendingLevel = null;
             inFrame = false;
-            Time.time = 0;
+            Time.elapsed = 0;
             Time.frameCount = 0;
             Application.loadedLevelName = "";
             quitRequested = false;
@@ -313,9 +314,7 @@ namespace UnityEngine
             if (!more) { c.done = true; return; }
             object y = c.routine.Current;
             c.resumeFrame = Time.frameCount + 1;
-            c.resumeTime = 0;
-            if (y is WaitForSeconds w) c.resumeTime = Time.time + w.seconds;
-            else if (y is Coroutine co) c.waitFor = co;
+            if (y is Coroutine co) c.waitFor = co;
             else if (y is IEnumerator e) c.waitFor = c.owner.StartCoroutine(e);
         }
 

@@ -144,7 +144,7 @@ public class UnlockTypePanel : ZallalinComponent
         AnalyticsEvent.LogUnlockItemClickEvent(analyticsAction, "ByCoins");
         if (Main.CheckEnoughtMoney(item))
         {
-            Main.PayMoeny(item);
+            Main.PayMoeny(item.coin);
             UnlockSuccess("ByCoins");
         }
         else
@@ -159,9 +159,9 @@ public class UnlockTypePanel : ZallalinComponent
         ZallalinSDK.Instance().BillItem(this, item.purchaseId);
     }
 
+    // the success callback sells the item (Garage.CarUnlockSuccess)
     public override void BuySucceeded()
     {
-        Main.SellUnlockItems(item);
         UnlockSuccess("ByDollars");
     }
 

@@ -3,10 +3,13 @@ using UnityEngine;
 public class SelectType1 : PageSelect
 {
 	public Transform content;
+	int shownCount = -1;
 
-	void Start()
+	//元素增减后（如列表生成）重新分页。
+	void Update()
 	{
-		ShowNowPage();
+		if (content.childCount != shownCount)
+			ShowNowPage();
 	}
 
 	public override void SetAndClampNowPageIndex(int pageIndex, bool withoutTween)
@@ -18,6 +21,7 @@ public class SelectType1 : PageSelect
 	//只显示当前页的元素。
 	public void ShowNowPage()
 	{
+		shownCount = content.childCount;
 		for (int i = 0; i < content.childCount; i++)
 		{
 			content.GetChild(i).gameObject.SetActive(GetElementPageIndex(i) == nowPage);
