@@ -8,7 +8,20 @@ using UnityEngine.UI;
 // One typed line per user action: the screen, keyboard and physics contacts of the stand-in.
 public static class Commands
 {
+    // As Unity's event system, an exception in the game's handler is logged and play goes on.
     public static void Execute(string line, TextWriter output)
+    {
+        try
+        {
+            Run(line, output);
+        }
+        catch (Exception e)
+        {
+            Debug.LogError(e.ToString());
+        }
+    }
+
+    static void Run(string line, TextWriter output)
     {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0)

@@ -24,6 +24,7 @@ public static class Prefabs
         UnityHost.RegisterPrefab("Cells/Paint", () => ItemCell("PaintCell", CarItemsView.ItemType.paint));
         UnityHost.RegisterPrefab("Cells/Wheel", () => ItemCell("WheelCell", CarItemsView.ItemType.wheel));
         UnityHost.RegisterPrefab("Skin/Tree", TreeSkin);
+        Ingame.Register();
     }
 
     public static T Load<T>(string path) where T : Component

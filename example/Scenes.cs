@@ -192,7 +192,7 @@ public static class Scenes
         garage.vehicleUnlockTip = Ui.Label("Tip", panel.tipPart.transform);
         garage.carUnlockPanel = panel;
 
-        Transform paint = Ui.Tween("PaintBanner", canvas, "PaintBanner", false).transform;
+        Transform paint = Ui.Tween("PaintBanner", canvas, "PaintBanner").transform;
         PaintItemControl paints = Ui.Node<PaintItemControl>("PaintList", paint);
         paints.scroller = Ui.Node<EnhancedScroller>("PaintScroller", paints.transform);
         paints.cellViewPrefab = Prefabs.Load<EnhancedScrollerCellView>("Cells/Paint");
@@ -200,7 +200,7 @@ public static class Scenes
         garage.paintScroller = paints.scroller;
         garage.paintItemControl = paints;
 
-        Transform wheel = Ui.Tween("WheelBanner", canvas, "WheelBanner", false).transform;
+        Transform wheel = Ui.Tween("WheelBanner", canvas, "WheelBanner").transform;
         WheelItemControl wheels = Ui.Node<WheelItemControl>("WheelList", wheel);
         wheels.scroller = Ui.Node<EnhancedScroller>("WheelScroller", wheels.transform);
         wheels.cellViewPrefab = Prefabs.Load<EnhancedScrollerCellView>("Cells/Wheel");
@@ -208,7 +208,7 @@ public static class Scenes
         garage.wheelScroller = wheels.scroller;
         garage.wheelControl = wheels;
 
-        Transform upgrade = Ui.Tween("UpgardeBanner", canvas, "UpgardeBanner", false).transform;
+        Transform upgrade = Ui.Tween("UpgardeBanner", canvas, "UpgardeBanner").transform;
         garage.speedPropertyDisplayer = Bars("Speed", upgrade, 1);
         garage.handlerPropertyDisplayer = Bars("Handling", upgrade, 1);
         garage.upgradePropertyDisplayer = Bars("Level", upgrade, 5);
