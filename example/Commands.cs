@@ -60,7 +60,7 @@ public static class Commands
         GameObject found = null;
         foreach (GameObject root in UnityHost.SceneRoots())
             foreach (Transform t in root.GetComponentsInChildren<Transform>(false))
-                if (t.gameObject.activeInHierarchy && Visible(t) && (t.name == name || PathOf(t).EndsWith("/" + name)))
+                if (t.gameObject.activeInHierarchy && Visible(t) && (t.name == name || ("/" + PathOf(t)).EndsWith("/" + name)))
                     found = t.gameObject;
         return found;
     }

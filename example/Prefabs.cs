@@ -92,8 +92,7 @@ public static class Prefabs
         FirstPurchaseControl control = window.gameObject.AddComponent<FirstPurchaseControl>();
         SelectType1 pages = Ui.Node<SelectType1>("Pages", window.transform);
         pages.content = Ui.Node("Items", window.transform).transform;
-        PagePoint1 points = Ui.Node<PagePoint1>("PagePoints", window.transform);
-        points.selector = pages;
+        Scenes.Dots(window.transform, pages);
         FirstPurchaseFill fill = pages.gameObject.AddComponent<FirstPurchaseFill>();
         fill.itemPrefab = Load<FirstPurchaseItem>("Cells/FirstPurchaseItem");
         fill.itemParent = pages.content;

@@ -127,11 +127,20 @@ public static class Scenes
         pages.elementsCountPerPage = maker.GetPageCountPer();
         pages._maxPage = 4;
         select.pageSelect = pages;
-        Ui.Node<PagePoint1>("PagePoints", canvas).selector = pages;
+        Dots(canvas, pages);
         UnityHost.Wire(Ui.Button("PrevPage", canvas, null, null).onClick, pages, "PageStep", -1);
         UnityHost.Wire(Ui.Button("NextPage", canvas, null, null).onClick, pages, "PageStep", 1);
         Ui.Button("Back", canvas, select, "Back");
         Windows(canvas);
+    }
+
+    // One dot a page; the current page's dot is lit.
+    public static void Dots(Transform parent, PageSelect pages)
+    {
+        PagePoint1 points = Ui.Node<PagePoint1>("PagePoints", parent);
+        points.selector = pages;
+        points.choosePoint = Resources.Load<Sprite>("UI/DotLit");
+        points.noChoosePoint = Resources.Load<Sprite>("UI/Dot");
     }
 
     static LevelIcon LevelIcon(Transform parent)

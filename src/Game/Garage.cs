@@ -272,11 +272,11 @@ public class Garage : ZallalinComponent
 
     void ChangeColor(NotificationCenter.Notification note)
     {
+        if (((CarItemsView)note.sender)._data.isunlock)
+            GetNowCar().temppaint = ((CarItemsView)note.sender)._data;
         if (GetNowCar().nowpaint != ((CarItemsView)note.sender)._data)
         {
             MasterAudio.PlaySound("Paint");
-            if (((CarItemsView)note.sender)._data.isunlock)
-                GetNowCar().temppaint = ((CarItemsView)note.sender)._data;
             GetNowCar().nowpaint = ((CarItemsView)note.sender)._data;
             NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface");
         }
@@ -284,11 +284,11 @@ public class Garage : ZallalinComponent
 
     void ChangeWheel(NotificationCenter.Notification note)
     {
+        if (((CarItemsView)note.sender)._data.isunlock)
+            GetNowCar().tempwheel = ((CarItemsView)note.sender)._data;
         if (GetNowCar().nowwheel != ((CarItemsView)note.sender)._data)
         {
             MasterAudio.PlaySound("WheelUpdate");
-            if (((CarItemsView)note.sender)._data.isunlock)
-                GetNowCar().tempwheel = ((CarItemsView)note.sender)._data;
             GetNowCar().nowwheel = ((CarItemsView)note.sender)._data;
             NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface");
         }

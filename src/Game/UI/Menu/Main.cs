@@ -84,6 +84,8 @@ public class Main : MonoBehaviour
                 GDEDataExtensions.TryGetCustom(key, out _nextLevel);
             }
         }
+        else
+            _nextLevel = new GDELevelDataData();
         return _nextLevel;
     }
 
