@@ -61,7 +61,9 @@ public class GarageTests : World
     public void J15_BuyingACarWithCoins()
     {
         Garage g = OpenGarage();
-        Do("click Cell_6_6", "wait 0.3", "click BuyCar", "wait 0.3");
+        // Bus 2 chosen on another tab, away and back: the lock banner is there at the first visit of the tab.
+        Do("click PaintTab", "click Cell_6_6", "wait 0.3", "click Cell_5_5", "wait 0.3", "click Cell_6_6", "wait 0.3");
+        Do("click BuyCarTab", "wait 0.3", "click BuyCar", "wait 0.3");
         Assert.True(g.GetNowCar().isunlock);
         Assert.Equal(4500, User.money);
         Assert.False(Shown("CarLock"));

@@ -74,6 +74,8 @@ public class UITween : MonoBehaviour
         progress = progress < 1f && hiding != hide ? 1f - progress : 0f;
         hiding = hide;
         transform.localScale = size * (hide ? 1f - progress : progress);
+        if (hide && progress >= 1f)
+            SetHide();
     }
 
     void SetHide()
