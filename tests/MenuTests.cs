@@ -46,6 +46,8 @@ public class MenuTests : World
         Assert.True(Shown("Music"));
         Do("click CloseSetting", "wait 0.3");
         Assert.False(Shown("Music"));
+        Do("click Settings");
+        Assert.True(Shown("Music"));
         Do("click SocialButton", "wait 0.3");
         Assert.False(Shown("Social"));
         Do("click SocialButton");

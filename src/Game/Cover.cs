@@ -45,6 +45,7 @@ public class Cover : MonoBehaviour
     }
     public void OnCloseSetting()
     {
+        isSettingOpen = false;
         UITween.HideTween("Setting");
     }
     public void OnHelp()
