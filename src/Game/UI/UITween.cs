@@ -28,9 +28,7 @@ public class UITween : MonoBehaviour
             return;
 
         progress = Mathf.Min(1f, progress + Time.deltaTime / duration);
-        transform.localScale = size * (hiding ? 1f - progress : progress);
-        if (hiding && progress >= 1f)
-            SetHide();
+        Step();
     }
 
     public static void ShowTween(string name)
@@ -73,8 +71,13 @@ public class UITween : MonoBehaviour
         gameObject.SetActive(true);
         progress = progress < 1f && hiding != hide ? 1f - progress : 0f;
         hiding = hide;
-        transform.localScale = size * (hide ? 1f - progress : progress);
-        if (hide && progress >= 1f)
+        Step();
+    }
+
+    void Step()
+    {
+        transform.localScale = size * (hiding ? 1f - progress : progress);
+        if (hiding && progress >= 1f)
             SetHide();
     }
 
