@@ -99,6 +99,7 @@ public class InGameTests : World
     {
         Load("ingame");
         Transform plane = Find("MovePlane").transform, car = Find("PlayerCar").transform;
+        car.rotation = Quaternion.Euler(0, 90, 0);
         Do("enter MovePlane PlayerCar", "wait 0.9");
         Assert.Equal(Vector3.zero, plane.position);
         Do("wait 1.1");

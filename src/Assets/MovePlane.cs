@@ -37,7 +37,7 @@ public class MovePlane : MonoBehaviour {
     {
         if (target != null)
         {
-            target.transform.root.Translate(moveVecSpeed * Time.deltaTime);
+            target.transform.root.Translate(moveVecSpeed * Time.deltaTime, Space.World);
         }
     }
 

@@ -63,6 +63,7 @@ namespace UnityEngine
             return Div(Quaternion.Inverse(lr) * (q - lp), ls);
         }
         public void Translate(Vector3 translation) => position += rotation * translation;
+        public void Translate(Vector3 translation, Space relativeTo) => position += relativeTo == Space.World ? translation : rotation * translation;
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
         public void Rotate(float xAngle, float yAngle, float zAngle) => lr = lr * Quaternion.Euler(xAngle, yAngle, zAngle);
 
@@ -112,4 +113,6 @@ namespace UnityEngine
             else sizeDelta.y = size;
         }
     }
+
+    public enum Space { World, Self }
 }
