@@ -62,7 +62,7 @@ namespace UnityEngine
             Vector3 q = _parent == null ? p : _parent.InverseTransformPoint(p);
             return Div(Quaternion.Inverse(lr) * (q - lp), ls);
         }
-        public void Translate(Vector3 translation) => position += rotation * translation;
+        public void Translate(Vector3 translation) => Translate(translation, Space.Self);
         public void Translate(Vector3 translation, Space relativeTo) => position += relativeTo == Space.World ? translation : rotation * translation;
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
         public void Rotate(float xAngle, float yAngle, float zAngle) => lr = lr * Quaternion.Euler(xAngle, yAngle, zAngle);
