@@ -398,7 +398,7 @@ public class Garage : ZallalinComponent
         }
         else
         {
-            InfoWindowsCtrl.AddInfo(this.gameObject, "Not enough cash!\nDo you wanna buy some?", "GoShop");
+            InfoWindowsCtrl.AddInfo(this.gameObject, InfoWindowsCtrl.notenoughMoney, "GoShop");
         }
     }
     #region CarUnlock
@@ -419,7 +419,7 @@ public class Garage : ZallalinComponent
         }
         else
         {
-            InfoWindowsCtrl.AddInfo(this.gameObject, "Not enough cash!\nDo you wanna buy some?", "GoShop");
+            InfoWindowsCtrl.AddInfo(this.gameObject, InfoWindowsCtrl.notenoughMoney, "GoShop");
 
         }
 

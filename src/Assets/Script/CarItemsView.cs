@@ -90,7 +90,7 @@ public class CarItemsView : EnhancedScrollerCellView {
 			SetLock (false);
 			ChangeData (); 
 		} else {
-			InfoWindowsCtrl.AddInfo (this.gameObject, "Not enough cash!\nDo you wanna buy some?", "GoShop", false, "OnClick");
+			InfoWindowsCtrl.AddInfo (this.gameObject, InfoWindowsCtrl.notenoughMoney, "GoShop", false, "OnClick");
 		}
 	}
 

@@ -80,7 +80,7 @@ public class ItemBuyButton : MonoBehaviour {
         }
         else
         {
-            InfoWindowsCtrl.AddInfo(gameObject, "Not enough cash!\nDo you wanna buy some?", "GoShop");
+            InfoWindowsCtrl.AddInfo(gameObject, InfoWindowsCtrl.notenoughMoney, "GoShop");
         }
 
 
