@@ -357,14 +357,14 @@ public class Garage : ZallalinComponent
             UITween.ShowTween("UpgradeButton");
         }
 
-        float spe1 = (float)cars[nowCar].speed + (float)cars[nowCar].nowLevel * (float)cars[nowCar].speedAdd;
-        float spe2 = (float)cars[nowCar].speed + 5 * (float)cars[nowCar].speedAdd;
-        float han1 = (float)cars[nowCar].handl + (float)cars[nowCar].nowLevel * (float)cars[nowCar].handlAdd;
-        float han2 = (float)cars[nowCar].handl + 5 * (float)cars[nowCar].handlAdd;
+        float spe1 = cars[nowCar].speed + cars[nowCar].nowLevel * cars[nowCar].speedAdd;
+        float spe2 = cars[nowCar].speed + 5 * cars[nowCar].speedAdd;
+        float han1 = cars[nowCar].handl + cars[nowCar].nowLevel * cars[nowCar].handlAdd;
+        float han2 = cars[nowCar].handl + 5 * cars[nowCar].handlAdd;
 
         PropertyDisplayer.Fill(speedPropertyDisplayer, spe1, spe2);
         PropertyDisplayer.Fill(handlerPropertyDisplayer, han1, han2);
-        PropertyDisplayer.Fill(upgradePropertyDisplayer, (float)cars[nowCar].nowLevel);
+        PropertyDisplayer.Fill(upgradePropertyDisplayer, cars[nowCar].nowLevel);
     }
 
     public void onUpgradeSuccess()

@@ -46,7 +46,7 @@ public class LevelListMaker : MonoBehaviour {
         int page = 0;
         for (int i = 0; i < 1000000; i++)
         {
-            GameObject go = (GameObject)Instantiate(copyLevel);
+            GameObject go = Instantiate(copyLevel);
             go.transform.SetParent(copyLevel.transform.parent);
             go.transform.localScale = copyLevel.transform.localScale;
 
@@ -64,7 +64,7 @@ public class LevelListMaker : MonoBehaviour {
             //BG设置
             if (pagebg != null && (i + 1) / (tileX * tileY) == page)
             {
-                GameObject pagego = (GameObject)Instantiate(pagebg);
+                GameObject pagego = Instantiate(pagebg);
                 pagego.transform.parent = pagebg.transform.parent;
                 pagego.transform.localScale = pagebg.transform.localScale;
                 pagego.name = pagebg.name + "_" + page;

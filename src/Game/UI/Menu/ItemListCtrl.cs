@@ -43,7 +43,7 @@ public class ItemListCtrl : MonoBehaviour {
 
         for (int i = 0; i < datas.Count; i++)
         {
-            GameObject childobj = GameObject.Instantiate(copyobj) as GameObject;
+            GameObject childobj = GameObject.Instantiate(copyobj);
             childobj.transform.SetParent(plane);
             childobj.transform.localScale = Vector3.one;
             childobj.SetActive(true);

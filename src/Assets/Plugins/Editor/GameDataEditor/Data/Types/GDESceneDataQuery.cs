@@ -328,7 +328,7 @@ namespace GameDataEditor
 			}
 			set
 			{
-				if((object)_itemGameMode != (object)value)
+				if(_itemGameMode != value)
 				{
 					_itemGameMode = value;
 					GDEDataManager.SetCustom<GDEItemGameModeData>(_key + "_" + itemGameModeKey, _itemGameMode);
@@ -344,7 +344,7 @@ namespace GameDataEditor
 			}
 			set
 			{
-				if((object)_unLockItem != (object)value)
+				if(_unLockItem != value)
 				{
 					_unLockItem = value;
 					GDEDataManager.SetCustom<GDEUnLockItemData>(_key + "_" + unLockItemKey, _unLockItem);

@@ -80,7 +80,7 @@ namespace GameDataEditor
 			}
 			set
 			{
-				if((object)_unLockItem != (object)value)
+				if(_unLockItem != value)
 				{
 					_unLockItem = value;
 					GDEDataManager.SetCustom<GDEUnLockItemData>(_key + "_" + unLockItemKey, _unLockItem);
