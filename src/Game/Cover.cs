@@ -17,7 +17,7 @@ public class Cover : MonoBehaviour
     public string atvModeLockPanelUITween = "ATVUnlockPanel";
     void Start()
     {
-        var m = Main.Sington();
+        Main.Sington();
         UITween.ShowTween("Cover");
         UITween.SetTweenHide("Social");
         if (PlayerPrefs.GetInt("FirstOpen", 0) == 0)

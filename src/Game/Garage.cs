@@ -110,7 +110,7 @@ public class Garage : ZallalinComponent
     {
         if (milaTor.Widget.WidgetManager.Instance.nowStackSize == 0)
         {
-            GameObject m = Instantiate(Resources.Load("Garege_Tip1")) as GameObject;
+            Instantiate(Resources.Load("Garege_Tip1"));
 
             PlayerPrefs.SetInt("ShowGarageTip1", PlayerPrefs.GetInt("ShowGarageTip1", 0) + 1);
         }
@@ -527,5 +527,4 @@ public class Garage : ZallalinComponent
     }
 
     bool isnowPageLock;
-    static TweenCallback ic;
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 public class ParkArea : MonoBehaviour
 {
     public ParkTriger[] Sides;
@@ -41,8 +40,6 @@ public class ParkArea : MonoBehaviour
                 {
                     time = completeTime;
                     succeed = true;
-                    Hashtable ht = new Hashtable();
-                    ht.Add("fuck", this.gameObject);
                     if (bar)
                     {
                         Destroy(bar.gameObject);
