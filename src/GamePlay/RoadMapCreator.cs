@@ -135,12 +135,12 @@ public class RoadMapCreator : MonoBehaviour {
         easyCountSave = easyCount;
         mediumCountSave = mediumCount;
         hardCountSave = hardCount;
-        int random = 1000;
+        int triesLeft = 1000;
         while (easyCountSave >= 0 && mediumCountSave >= 0 && hardCountSave >= 0 )
         {
             CreatOne();
-            random--;
-            if (random <= 0)
+            triesLeft--;
+            if (triesLeft <= 0)
             {
                 break;
             }

@@ -29,9 +29,9 @@ public class FirstPurchaseControl : MonoBehaviour
         rightButton.onClick.RemoveListener(OnRight);
     }
 
-    public void FistPurchase(FirstPurchaseItem evt)
+    public void FistPurchase(FirstPurchaseItem itemButton)
     {
-        GDEUnLockItemData item = evt.item;
+        GDEUnLockItemData item = itemButton.item;
         if (item.itemType.Key == GDEItemTypeDataKeys.Vehicle.ToString())
         {
             var datalist = GDEDataExtensions.GetDataList<GDECarData>();
@@ -66,13 +66,13 @@ public class FirstPurchaseControl : MonoBehaviour
 
     public void CarReward(string carkey)
     {
-        Garage car = FindObjectOfType<Garage>();
-        if (car != null)
+        Garage garage = FindObjectOfType<Garage>();
+        if (garage != null)
         {
-            var id = GDEDataExtensions.GetElementIndex(car.cars, carkey);
+            var id = GDEDataExtensions.GetElementIndex(garage.cars, carkey);
             if (id != -1)
             {
-                car.cars[id].isunlock = true;
+                garage.cars[id].isunlock = true;
                 NotificationCenter.DefaultCenter.PostNotification(this, "FreashPage");
             }
         }
