@@ -6,7 +6,7 @@ using Xunit;
 public class DataTests : World
 {
     [Fact]
-    public void J01_GameDataLoadsOnFirstUseAndLastsAfterRestart()
+    public void GameDataLoadsOnFirstUseAndLastsAfterRestart()
     {
         Load("Cover");
         Assert.Equal(5000, User.money);
@@ -30,7 +30,7 @@ public class DataTests : World
     }
 
     [Fact]
-    public void J02_PayingChecksMoneyAndSellsTheItem()
+    public void PayingChecksMoneyAndSellsTheItem()
     {
         Load("Cover");
         GDEUnLockItemData atv = Data<GDEUnLockItemData>("atvModeUnlock");
@@ -68,7 +68,7 @@ public class DataTests : World
     }
 
     [Fact]
-    public void J03_LevelProgressionFollowsTheMode()
+    public void LevelProgressionFollowsTheMode()
     {
         Load("Cover");
         Assert.False(M.IsLastLevel());
@@ -126,7 +126,7 @@ public class DataTests : World
     }
 
     [Fact]
-    public void J04_DataClassesSaveOnSetAndResetToTheFile()
+    public void DataClassesSaveOnSetAndResetToTheFile()
     {
         GDECarData car = Data<GDECarData>("car2");
         Assert.Equal("Bus 2", car.carname);

@@ -11,7 +11,7 @@ public class GarageTests : World
     static CarItemsView Centre(EnhancedUI.EnhancedScroller.EnhancedScroller scroller) => (CarItemsView)scroller.activeCellViews[2];
 
     [Fact]
-    public void J13_GarageOpensOnTheCurrentCar()
+    public void GarageOpensOnTheCurrentCar()
     {
         Garage g = OpenGarage();
         Assert.Equal(16, g.cars.Count);
@@ -38,7 +38,7 @@ public class GarageTests : World
     }
 
     [Fact]
-    public void J14_ChoosingACarByClickOrSwipe()
+    public void ChoosingACarByClickOrSwipe()
     {
         Garage g = OpenGarage();
         Do("click Cell_6_6", "wait 0.3");
@@ -58,7 +58,7 @@ public class GarageTests : World
     }
 
     [Fact]
-    public void J15_BuyingACarWithCoins()
+    public void BuyingACarWithCoins()
     {
         Garage g = OpenGarage();
         // Bus 2 chosen on another tab, away and back: the lock banner is there at the first visit of the tab.
@@ -86,7 +86,7 @@ public class GarageTests : World
     }
 
     [Fact]
-    public void J16_UnlockPanelByCoinsAndDollars()
+    public void UnlockPanelByCoinsAndDollars()
     {
         Garage g = OpenGarage();
         Do("click Cell_6_6", "wait 0.3");
@@ -140,7 +140,7 @@ public class GarageTests : World
     }
 
     [Fact]
-    public void J17_UpgradingACar()
+    public void UpgradingACar()
     {
         Garage g = OpenGarage();
         Do("click UpgradeTab", "click UpgradeButton");
@@ -168,7 +168,7 @@ public class GarageTests : World
     }
 
     [Fact]
-    public void J18_PaintPreviewUnlockAndKeep()
+    public void PaintPreviewUnlockAndKeep()
     {
         Garage g = OpenGarage();
         GDECarData car = g.GetNowCar();
@@ -207,7 +207,7 @@ public class GarageTests : World
     }
 
     [Fact]
-    public void J19_WheelPreviewUnlockByAdAndKeep()
+    public void WheelPreviewUnlockByAdAndKeep()
     {
         Garage g = OpenGarage();
         GDECarData car = g.GetNowCar();
@@ -240,7 +240,7 @@ public class GarageTests : World
     }
 
     [Fact]
-    public void J20_TabsShowTheirBannerAndChosenState()
+    public void TabsShowTheirBannerAndChosenState()
     {
         OpenGarage();
         (string tab, string banner)[] tabs = { ("PaintTab", "PaintBanner"), ("WheelTab", "WheelBanner"), ("UpgradeTab", "UpgardeBanner"), ("BuyCarTab", "BuyCarBanner") };
@@ -257,7 +257,7 @@ public class GarageTests : World
     }
 
     [Fact]
-    public void J21_PlayKeepsTheCarAndStartsALevelFromTheList()
+    public void PlayKeepsTheCarAndStartsALevelFromTheList()
     {
         OpenGarage();
         M.SetNextLevelUnlock();
@@ -298,7 +298,7 @@ public class GarageTests : World
     }
 
     [Fact]
-    public void J22_FirstGarageVisitOfTheDayShowsBonusAndTip()
+    public void FirstGarageVisitOfTheDayShowsBonusAndTip()
     {
         OpenGarage();
         Do("wait 1.8");
@@ -346,7 +346,7 @@ public class GarageTests : World
     }
 
     [Fact]
-    public void J23_FirstPurchaseWindowSortsPagesAndRewardsByType()
+    public void FirstPurchaseWindowSortsPagesAndRewardsByType()
     {
         Garage g = OpenGarage();
         Do("click TopBar/FirstPurchase");
@@ -381,7 +381,7 @@ public class GarageTests : World
     }
 
     [Fact]
-    public void J24_StuntAndShopWindowsOpenAndCloseOnTheStack()
+    public void StuntAndShopWindowsOpenAndCloseOnTheStack()
     {
         OpenGarage();
         Do("click Stunts");
@@ -400,7 +400,7 @@ public class GarageTests : World
     }
 
     [Fact]
-    public void J25_OlderItemListBuildsButtonsAndUnlocksItems()
+    public void OlderItemListBuildsButtonsAndUnlocksItems()
     {
         Load("Cover");
         ItemListCtrl list = Ui.Node<ItemListCtrl>("PaintList", Find("Canvas").transform);
@@ -445,7 +445,7 @@ public class GarageTests : World
     }
 
     [Fact]
-    public void J26_MapAndLevelIconsShowTheirLock()
+    public void MapAndLevelIconsShowTheirLock()
     {
         OpenGarage();
         M.nowScene = "scene2";

@@ -7,7 +7,7 @@ public class InGameTests : World
     static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
 
     [Fact]
-    public void J27_ParkingStillInTheBoxWinsAndUnlocksTheNextLevel()
+    public void ParkingStillInTheBoxWinsAndUnlocksTheNextLevel()
     {
         Load("Cover");
         Do("click Play", "wait 1.1", "enter ParkCenter ParkCube", "wait 1");
@@ -44,7 +44,7 @@ public class InGameTests : World
     }
 
     [Fact]
-    public void J28_PickUpsAndLeavingTheRoad()
+    public void PickUpsAndLeavingTheRoad()
     {
         Load("ingame");
         Do("enter Coin1 ParkCube");
@@ -81,7 +81,7 @@ public class InGameTests : World
     }
 
     [Fact]
-    public void J29_RideAndGetOffAfterTheFade()
+    public void RideAndGetOffAfterTheFade()
     {
         Load("ingame");
         VehicleController car = Get<VehicleController>("PlayerCar");
@@ -95,7 +95,7 @@ public class InGameTests : World
     }
 
     [Fact]
-    public void J30_MovingSceneryCarriesAndAnimates()
+    public void MovingSceneryCarriesAndAnimates()
     {
         Load("ingame");
         Transform plane = Find("MovePlane").transform, car = Find("PlayerCar").transform;
@@ -185,7 +185,7 @@ public class InGameTests : World
     }
 
     [Fact]
-    public void J31_RoadMapBuildsTheSavedMapsAndChainsNewOnes()
+    public void RoadMapBuildsTheSavedMapsAndChainsNewOnes()
     {
         Load("ingame");
         Do("wait 0.2");
@@ -246,7 +246,7 @@ public class InGameTests : World
     }
 
     [Fact]
-    public void J32_RectangleMakerBuildsTubeMeshes()
+    public void RectangleMakerBuildsTubeMeshes()
     {
         CurvySplineRectangleMaker maker = Spline(Vector3.zero, new Vector3(0, 0, 10), new Vector3(0, 0, 20)).AddComponent<CurvySplineRectangleMaker>();
         maker.rectangeSize = new Vector2(2, 1);
@@ -317,7 +317,7 @@ public class InGameTests : World
     }
 
     [Fact]
-    public void J33_DemoScriptFindsComponentsByTypeName()
+    public void DemoScriptFindsComponentsByTypeName()
     {
         Load("ingame");
         DemoScript1 demo = Get<DemoScript1>("Pickups");

@@ -10,7 +10,7 @@ public class MenuTests : World
     static int Roots(string name) => UnityHost.SceneRoots().Count(g => g.name == name);
 
     [Fact]
-    public void J05_EscapeOpensTheExitDialog()
+    public void EscapeOpensTheExitDialog()
     {
         Load("Cover");
         Do("key Escape", "key Escape");
@@ -37,7 +37,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void J06_TitleScreenSettingsSocialAndFirstPlay()
+    public void TitleScreenSettingsSocialAndFirstPlay()
     {
         Load("Cover");
         Assert.True(Shown("CoverMenu"));
@@ -73,7 +73,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void J07_AtvModeUnlocksByCoinsAndEntersIt()
+    public void AtvModeUnlocksByCoinsAndEntersIt()
     {
         Load("Cover");
         Assert.True(Shown("AtvLocked"));
@@ -119,7 +119,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void J08_HelpShowsAndLeadsOn()
+    public void HelpShowsAndLeadsOn()
     {
         Load("Cover");
         Do("click Help");
@@ -132,7 +132,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void J09_SettingWidgetsSwapSpritesAndKeepTheControl()
+    public void SettingWidgetsSwapSpritesAndKeepTheControl()
     {
         Load("Cover");
         Do("click Settings");
@@ -154,7 +154,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void J10_InfoDialogAsksTellsAndMatchesKeywords()
+    public void InfoDialogAsksTellsAndMatchesKeywords()
     {
         Load("Cover");
         GameObject panel = Find("AtvUnlock");
@@ -187,7 +187,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void J11_LevelListShowsOnePageWithItsDot()
+    public void LevelListShowsOnePageWithItsDot()
     {
         Load("SceneSelect");
         Do("wait 0.2");
@@ -241,7 +241,7 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void J12_EventTriggerCallbackCallsTheListenersOfTheType()
+    public void EventTriggerCallbackCallsTheListenersOfTheType()
     {
         EventTriggerCallback trigger = new GameObject("Hotspot").AddComponent<EventTriggerCallback>();
         List<string> calls = new List<string>();
