@@ -61,48 +61,48 @@ public class RoadMapCreator : MonoBehaviour {
         {
             
             StartCoroutine(LoadLevel());
-            GameObject go1 = (GameObject)Instantiate(startMap, GetWorldPosition(startMapPosition), Quaternion.Euler(startMapAngle));
-            GameObject go2 = (GameObject)Instantiate(endMap, GetWorldPosition(endMapPosition), Quaternion.Euler(endMapAngle));
-            var safe1 = go2.transform.FindChild("safePoint").GetComponent<safePoint>();
-            SavemePanel._instance.AddSafePoint(safe1);
-            go1.transform.parent = transform;
-            go1.transform.localPosition = startMapPosition;
-            go1.transform.localScale = Vector3.one;
-            go1.transform.localEulerAngles = startMapAngle;
-            go2.transform.parent = transform;
-            go2.transform.localPosition = endMapPosition;
-            go2.transform.localScale = Vector3.one;
-            go2.transform.localEulerAngles = endMapAngle;
-            go1.name = "Start";
-            go2.name = "End";
+            GameObject startGo = (GameObject)Instantiate(startMap, GetWorldPosition(startMapPosition), Quaternion.Euler(startMapAngle));
+            GameObject endGo = (GameObject)Instantiate(endMap, GetWorldPosition(endMapPosition), Quaternion.Euler(endMapAngle));
+            var endSafePoint = endGo.transform.FindChild("safePoint").GetComponent<safePoint>();
+            SavemePanel._instance.AddSafePoint(endSafePoint);
+            startGo.transform.parent = transform;
+            startGo.transform.localPosition = startMapPosition;
+            startGo.transform.localScale = Vector3.one;
+            startGo.transform.localEulerAngles = startMapAngle;
+            endGo.transform.parent = transform;
+            endGo.transform.localPosition = endMapPosition;
+            endGo.transform.localScale = Vector3.one;
+            endGo.transform.localEulerAngles = endMapAngle;
+            startGo.name = "Start";
+            endGo.name = "End";
         }
         else
         {
             ClearInstanceMaps();
             loadmap.Clear();
-            GameObject go1 = InstantiateMap(startMap, GetWorldPosition(startMapPosition), Quaternion.Euler(startMapAngle));
-            GameObject go2 = InstantiateMap(endMap, GetWorldPosition(endMapPosition), Quaternion.Euler(endMapAngle));
-            go1.transform.parent = transform;
-            go1.transform.localPosition = startMapPosition;
-            go1.transform.localScale = Vector3.one;
-            go1.transform.localEulerAngles = startMapAngle;
-            go2.transform.parent = transform;
-            go2.transform.localPosition = endMapPosition;
-            go2.transform.localScale = Vector3.one;
-            go2.transform.localEulerAngles = endMapAngle;
-            go1.name = "Start";
-            go2.name = "End";
-            loadmap.Add(go1.GetComponent<Map>());
+            GameObject startGo = InstantiateMap(startMap, GetWorldPosition(startMapPosition), Quaternion.Euler(startMapAngle));
+            GameObject endGo = InstantiateMap(endMap, GetWorldPosition(endMapPosition), Quaternion.Euler(endMapAngle));
+            startGo.transform.parent = transform;
+            startGo.transform.localPosition = startMapPosition;
+            startGo.transform.localScale = Vector3.one;
+            startGo.transform.localEulerAngles = startMapAngle;
+            endGo.transform.parent = transform;
+            endGo.transform.localPosition = endMapPosition;
+            endGo.transform.localScale = Vector3.one;
+            endGo.transform.localEulerAngles = endMapAngle;
+            startGo.name = "Start";
+            endGo.name = "End";
+            loadmap.Add(startGo.GetComponent<Map>());
             for (int i = 0; i < mapsName.Count; i++)
             {
-                GameObject go3 = InstantiateMap(mapLoader.GetMapPrefab(mapsName[i]), GetWorldPosition(mapsPosition[i]), Quaternion.Euler(mapsAnlge[i]));
-                go3.transform.parent = transform;
-                go3.transform.localPosition = mapsPosition[i];
-                go3.transform.localScale = Vector3.one;
-                go3.transform.localEulerAngles = mapsAnlge[i];
-                loadmap.Add(go3.GetComponent<Map>());
+                GameObject mapGo = InstantiateMap(mapLoader.GetMapPrefab(mapsName[i]), GetWorldPosition(mapsPosition[i]), Quaternion.Euler(mapsAnlge[i]));
+                mapGo.transform.parent = transform;
+                mapGo.transform.localPosition = mapsPosition[i];
+                mapGo.transform.localScale = Vector3.one;
+                mapGo.transform.localEulerAngles = mapsAnlge[i];
+                loadmap.Add(mapGo.GetComponent<Map>());
             }
-            loadmap.Add(go2.GetComponent<Map>());
+            loadmap.Add(endGo.GetComponent<Map>());
         }
 	}
     public Vector3 GetWorldPosition(Vector3 localPosition)
@@ -114,13 +114,13 @@ public class RoadMapCreator : MonoBehaviour {
     {
         for (int i = 0; i < mapsName.Count; i++)
         {
-            GameObject go3 = (GameObject)Instantiate(mapLoader.GetMapPrefab(mapsName[i]), GetWorldPosition(mapsPosition[i]), Quaternion.Euler(mapsAnlge[i]));
-            go3.transform.parent = transform;
-            go3.transform.localPosition = mapsPosition[i];
-            go3.transform.localScale = Vector3.one;
-            go3.transform.localEulerAngles = mapsAnlge[i];
-            var safe0 = go3.transform.FindChild("safePoint").GetComponent<safePoint>();
-            SavemePanel._instance.AddSafePoint(safe0);
+            GameObject mapGo = (GameObject)Instantiate(mapLoader.GetMapPrefab(mapsName[i]), GetWorldPosition(mapsPosition[i]), Quaternion.Euler(mapsAnlge[i]));
+            mapGo.transform.parent = transform;
+            mapGo.transform.localPosition = mapsPosition[i];
+            mapGo.transform.localScale = Vector3.one;
+            mapGo.transform.localEulerAngles = mapsAnlge[i];
+            var mapSafePoint = mapGo.transform.FindChild("safePoint").GetComponent<safePoint>();
+            SavemePanel._instance.AddSafePoint(mapSafePoint);
             yield return 0;
         }
         yield return 0;
@@ -211,8 +211,8 @@ public class RoadMapCreator : MonoBehaviour {
 
     void CreatOne()
     {
-        int num = Random.Range(0, maps.Count);
-        if (maps[num].GetComponent<Map>().easy)
+        int choice = Random.Range(0, maps.Count);
+        if (maps[choice].GetComponent<Map>().easy)
         {
             if (easyCountSave > 0)
             {
@@ -223,7 +223,7 @@ public class RoadMapCreator : MonoBehaviour {
                 return;
             }
         }
-        if (maps[num].GetComponent<Map>().medium)
+        if (maps[choice].GetComponent<Map>().medium)
         {
             if (mediumCountSave > 0)
             {
@@ -234,7 +234,7 @@ public class RoadMapCreator : MonoBehaviour {
                 return;
             }
         }
-        if (maps[num].GetComponent<Map>().hard)
+        if (maps[choice].GetComponent<Map>().hard)
         {
             if (hardCountSave > 0)
             {
@@ -258,8 +258,8 @@ public class RoadMapCreator : MonoBehaviour {
         nowVec += mapVec;
 
         Vector3 bestPosition = new Vector3(nowVec.x * 220, 0, nowVec.y * 220);
-        Map mapObj = ((GameObject)Instantiate(maps[num], GetWorldPosition(bestPosition), Quaternion.Euler(0, 0, 0))).GetComponent<Map>();
-        mapObj.gameObject.name = maps[num].name;
+        Map mapObj = ((GameObject)Instantiate(maps[choice], GetWorldPosition(bestPosition), Quaternion.Euler(0, 0, 0))).GetComponent<Map>();
+        mapObj.gameObject.name = maps[choice].name;
         mapObj.transform.parent = this.transform;
         mapObj.ChooseRotateRandom(mapVec);
         
