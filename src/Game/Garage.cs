@@ -357,13 +357,13 @@ public class Garage : ZallalinComponent
             UITween.ShowTween("UpgradeButton");
         }
 
-        float spe1 = cars[nowCar].speed + cars[nowCar].nowLevel * cars[nowCar].speedAdd;
-        float spe2 = cars[nowCar].speed + 5 * cars[nowCar].speedAdd;
-        float han1 = cars[nowCar].handl + cars[nowCar].nowLevel * cars[nowCar].handlAdd;
-        float han2 = cars[nowCar].handl + 5 * cars[nowCar].handlAdd;
+        float nowSpeed = cars[nowCar].speed + cars[nowCar].nowLevel * cars[nowCar].speedAdd;
+        float maxSpeed = cars[nowCar].speed + 5 * cars[nowCar].speedAdd;
+        float nowHandl = cars[nowCar].handl + cars[nowCar].nowLevel * cars[nowCar].handlAdd;
+        float maxHandl = cars[nowCar].handl + 5 * cars[nowCar].handlAdd;
 
-        PropertyDisplayer.Fill(speedPropertyDisplayer, spe1, spe2);
-        PropertyDisplayer.Fill(handlerPropertyDisplayer, han1, han2);
+        PropertyDisplayer.Fill(speedPropertyDisplayer, nowSpeed, maxSpeed);
+        PropertyDisplayer.Fill(handlerPropertyDisplayer, nowHandl, maxHandl);
         PropertyDisplayer.Fill(upgradePropertyDisplayer, cars[nowCar].nowLevel);
     }
 
