@@ -28,7 +28,7 @@ public class Map : MonoBehaviour {
         if (transform.FindChild("BusStop"))
         {
             busStop =  transform.FindChild("BusStop");
-            transform.FindChild("BusStop").transform.parent = transform.root.parent;
+            transform.FindChild("BusStop").parent = transform.root.parent;
         }
     }
     [ContextMenu("GetChildRenderers")]

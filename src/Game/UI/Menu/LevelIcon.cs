@@ -82,13 +82,13 @@ public class LevelIcon : MonoBehaviour
         }
         if (intImage.placeImage.Length > 0)
         {
-            int placeNum = showedLevelNum.ToString().Length;
+            int placeNum = showedLevelNum.Length;
             for (int i = 0; i < intImage.placeImage.Length; i++)
             {
                 if (i < placeNum)
                 {
                     intImage.placeImage[i].gameObject.SetActive(true);
-                    int nownum = int.Parse(showedLevelNum.ToString().Substring(i, 1));
+                    int nownum = int.Parse(showedLevelNum.Substring(i, 1));
                     intImage.placeImage[i].sprite = intImage.nums[nownum];
                 }
                 else

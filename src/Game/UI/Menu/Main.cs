@@ -16,7 +16,7 @@ public class Main : MonoBehaviour
             GameObject main = new GameObject();
             main.name = "Main";
             DontDestroyOnLoad(main);
-            mainSington = main.gameObject.AddComponent<Main>();
+            mainSington = main.AddComponent<Main>();
             
             GDEDataExtensions.InitGDEDataManager();
 
