@@ -29,7 +29,7 @@ public class DancePeople : MonoBehaviour {
         }
         else
         {
-            transform.position = new Vector3(walkPoints[0].position.x, walkPoints[0].position.y, walkPoints[0].position.z);
+            transform.position = walkPoints[0].position;
         }
     }
 
