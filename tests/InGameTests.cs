@@ -305,6 +305,13 @@ public class InGameTests : World
         Assert.Same(maker.sectionMesh, section);
         Near(new Vector3(-3, 0, 0), section.vertices[0]);
         Assert.Equal(1.25f, section.uv[0].x);
+        maker.mirrorX = false;
+        maker.targetCurvySpline.Closed = true;
+        section = Make(maker);
+        Assert.Equal(4, section.vertexCount);
+        Near(section.vertices[0], section.vertices[3]);
+        Assert.Equal(2f, section.uv[3].x, 5);
+        Assert.Equal(Vector3.up, section.normals[3]);
 
         Assert.Equal(0.5f, CurvySplineSectionAssetMaker.CaculateUVValue(1, 3, SectionHorizontalUvAlign.Left, SectionHorizontalUvMode.FixLength, 2, 1, 0));
         Assert.Equal(1f / 3f, CurvySplineSectionAssetMaker.CaculateUVValue(1, 3, SectionHorizontalUvAlign.Left, SectionHorizontalUvMode.Custom, 2, 1, 0), 5);

@@ -178,6 +178,16 @@ public class CurvySplineSectionAssetMaker : CurvySplineMeshMaker {
 			sectionNormals[i]=sectionNormalValue;
 
 		}
+
+		//Close the section on its first vertex, one whole length along the uv
+		if (sectionSpline.Closed) {
+			float closeUvLength = CaculateUVValue (sectionSpline.Length, sectionSpline.Length, uvAlign, uvMode, uvUnitLength, uvTileValue, uvOffset)
+				- CaculateUVValue (0, sectionSpline.Length, uvAlign, uvMode, uvUnitLength, uvTileValue, uvOffset);
+			sectionVertexs [mirroSecValue] = sectionVertexs [0];
+			sectionUvs [mirroSecValue].x = uvList [0] + (mirrorX ? -closeUvLength : closeUvLength);
+			sectionTangents [mirroSecValue] = tangentValue;
+			sectionNormals [mirroSecValue] = sectionNormalValue;
+		}
 			
 		List<int> triangles = new List<int> ();
 
