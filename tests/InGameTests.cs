@@ -275,6 +275,10 @@ public class InGameTests : World
         maker.targetCurvySpline.Closed = true;
         Assert.Equal(24, Make(maker).vertexCount);
 
+        CurvySplineRectangleMaker upright = Spline(Vector3.zero, new Vector3(0, 10, 0)).AddComponent<CurvySplineRectangleMaker>();
+        upright.rectangeSize = new Vector2(2, 1);
+        Near(new Vector3(-1, 0.5f, 0), Make(upright).vertices[0]);
+
         CurvySplineRectangleMaker bend = Spline(Vector3.zero, new Vector3(0, 0, 10), new Vector3(10, 0, 10)).AddComponent<CurvySplineRectangleMaker>();
         bend.rectangeSize = new Vector2(2, 1);
         float byPoint = Make(bend).uv[12].x;

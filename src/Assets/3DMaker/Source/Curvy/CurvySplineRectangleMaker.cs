@@ -320,7 +320,7 @@ public class CurvySplineRectangleMaker : CurvySplineMeshMaker
                     }
                     else if (preControlPoint != null)
                     {
-                        if (preNorDirection.magnitude != float.Epsilon)
+                        if (preNorDirection.magnitude > float.Epsilon)
                         {
                             targetCenterPRightDirection = Vector3.Cross(worldUpDirection, preNorDirection);
                         }
@@ -331,7 +331,7 @@ public class CurvySplineRectangleMaker : CurvySplineMeshMaker
                     }
                     else if (nextControlPoint != null)
                     {
-                        if (nexNorDirection.magnitude != float.Epsilon)
+                        if (nexNorDirection.magnitude > float.Epsilon)
                         {
                             targetCenterPRightDirection = Vector3.Cross(worldUpDirection, nexNorDirection);
                         }
