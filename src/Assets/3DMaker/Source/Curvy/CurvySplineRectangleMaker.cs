@@ -64,6 +64,8 @@ public class CurvySplineRectangleMaker : CurvySplineMeshMaker
         if (hollowMesh != null)
         {
             mesh = CombineMesh(frontMesh, hollowMesh);
+            DestroyImmediate(frontMesh);
+            DestroyImmediate(hollowMesh);
         }
         else
         {
