@@ -114,6 +114,10 @@ public class InGameTests : World
         ShadowCar shadow = Get<ShadowCar>("ShadowCar");
         Assert.InRange(shadow.nowIndex, 4, 5);
         Assert.InRange(shadow.transform.position.z, 5f, 10f);
+        shadow.positions.RemoveRange(7, shadow.positions.Count - 7);
+        Do("wait 3");
+        Assert.Equal(6, shadow.nowIndex);
+        Near(shadow.positions[6], shadow.transform.position);
 
         ParticleSystem smoke = Get<ParticleSystem>("Exhaust");
         Assert.Equal(10f, smoke.emissionRate);

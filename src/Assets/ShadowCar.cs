@@ -30,7 +30,7 @@ public class ShadowCar : MonoBehaviour {
     void FixedUpdate()
     {
         jicount++;
-        if (jicount == 25)
+        if (jicount == 25 && nowIndex < positions.Count - 1)
         {
             jicount = 0;
             oldTarget = positions[nowIndex];
