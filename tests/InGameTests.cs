@@ -229,6 +229,8 @@ public class InGameTests : World
         UnityHost.Step();
         Assert.Empty(creator.loadmap);
         Assert.All(made, m => Assert.True(m == null));
+        root.position = new Vector3(100, 0, 0);
+        Near(new Vector3(100, 0, 220), creator.GetWorldPosition(new Vector3(0, 0, 220)));
     }
 
     [Fact]

@@ -107,7 +107,7 @@ public class RoadMapCreator : MonoBehaviour {
 	}
     public Vector3 GetWorldPosition(Vector3 localPosition)
     {
-       return  transform.InverseTransformPoint(localPosition);
+       return  transform.TransformPoint(localPosition);
     }
 
     IEnumerator LoadLevel()
