@@ -201,6 +201,10 @@ public class MenuTests : World
         Assert.Equal(4, dots.Count);
         Assert.NotSame(dots[0].sprite, dots[1].sprite);
         Assert.Same(dots[0].sprite, dots[2].sprite);
+        Get<PagePoint1>("PagePoints").Creat();
+        UnityHost.Step();
+        Assert.Equal(4, dots.Count);
+        Assert.All(dots, dot => Assert.True(dot != null));
     }
 
     [Fact]

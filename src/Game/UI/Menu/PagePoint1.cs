@@ -27,6 +27,7 @@ public class PagePoint1 : MonoBehaviour {
 			Destroy(points[i].gameObject);
 			}
 		}
+		points.Clear ();
 
 		for (int i = 0; i < selector.maxPage; i++) {
 
