@@ -229,6 +229,7 @@ public class MenuTests : World
         Assert.True(pages.IsNextPageActionAble);
         Do("click NextPage");
         Assert.Equal(0, pages.nowPage);
+        Assert.Equal(1, pages.lastChangeDirection);
         Do("click PrevPage");
         Assert.Equal(3, pages.nowPage);
         pages.TriggerPageEndDragEvent();

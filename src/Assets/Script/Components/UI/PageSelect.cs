@@ -40,7 +40,7 @@ public class PageSelect : MonoBehaviour
 			if(_nowPage != value){
 				var oldPage = _nowPage;
 				_nowPage = value;
-				lastChangeDirection = oldPage > value || (oldPage == 0 && value == maxPage-1)? -1: 1;
+				lastChangeDirection = (oldPage > value && !(loop && maxPage > 2 && oldPage == maxPage-1 && value == 0)) || (oldPage == 0 && value == maxPage-1)? -1: 1;
 				TriggerPageChangeEvent();
 			}
 		}
