@@ -6,7 +6,7 @@ public class FirstPurchaseCheckButton : MonoBehaviour
 {
     void Start()
     {
-        DOVirtual.DelayedCall(0.5f,()=>{ CheckButtonState(); });
+        DOVirtual.DelayedCall(0.5f,()=>{ if (this) CheckButtonState(); });
     }
     
     public bool CheckButtonState()
